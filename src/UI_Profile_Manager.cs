@@ -2545,7 +2545,7 @@ public class UI_Profile_Manager : MonoBehaviour
     public void E_Gotcha_Card(int num)
     {
         PlayerPrefs.SetInt("Loading_check", 4);
-        Popup_Gotcha.SetActive(false);
+        Popup_Gotcha2.SetActive(false);
         switch (num)
         {
             case 1:
