@@ -20,6 +20,7 @@ public class DrawTests : SceneTest
         Assert.False(Shown("Popup_Gotcha"));
         Assert.Equal(2, Coins());
         Assert.Equal("500 pt", TextOf("text_my_point"));
+        Assert.Equal("500 pt", TextOf("Text_Ranker_Point[0]"));
         Assert.Equal(1, CountOf(21));
         Assert.True(Shown("Button_Loading_Ticket"));
 

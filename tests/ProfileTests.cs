@@ -100,6 +100,8 @@ public class ProfileTests : SceneTest
 
         Scenes.Load("Profile");
         Assert.Equal("standing_3", SpriteOf("Image_Char"));
+        Press("Popup_Profile_Group_On");
+        Assert.True(Shown("profile_pick[2]"));
     }
 
     [Fact]
