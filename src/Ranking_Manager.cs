@@ -116,6 +116,9 @@ public class Ranking_Manager : MonoBehaviour
         yield return www.SendWebRequest();
 
         string rankdata = www.downloadHandler.text;
+        bool failed = www.isNetworkError || www.isHttpError;
+        www.Dispose();
+        if (failed) yield break;
         JsonData rankerlist = JsonMapper.ToObject(rankdata);
 
         
@@ -168,6 +171,9 @@ public class Ranking_Manager : MonoBehaviour
         yield return www.SendWebRequest();
 
         string rankdata = www.downloadHandler.text;
+        bool failed = www.isNetworkError || www.isHttpError;
+        www.Dispose();
+        if (failed) yield break;
         JsonData myrank = JsonMapper.ToObject(rankdata);
 
 
@@ -186,6 +192,7 @@ public class Ranking_Manager : MonoBehaviour
         yield return www.SendWebRequest();
 
         string rankdata = www.downloadHandler.text;
+        www.Dispose();
 
         Update_Data();
     }

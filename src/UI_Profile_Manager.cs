@@ -1496,8 +1496,7 @@ public class UI_Profile_Manager : MonoBehaviour
         request.Dispose();
         if ( temp_ver == 0 || temp_i > temp_ver)
         {
-            PlayerPrefs.SetInt("Detail_Version", temp_i);
-            StartCoroutine(Save_DetailC());
+            StartCoroutine(Save_DetailC(temp_i));
         }
         else
         {
@@ -1551,7 +1550,7 @@ public class UI_Profile_Manager : MonoBehaviour
     }
     
 
-    IEnumerator Save_DetailC()
+    IEnumerator Save_DetailC(int version)
     {
         while (!Caching.ready)
         {
@@ -1561,12 +1560,20 @@ public class UI_Profile_Manager : MonoBehaviour
         UnityWebRequest www2 = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
         yield return www2.SendWebRequest();
+        if (www.isNetworkError || www.isHttpError || www2.isNetworkError || www2.isHttpError)  // keep the saved files and version; the next start tries again
+        {
+            www.Dispose();
+            www2.Dispose();
+            StartCoroutine(Load_DetailC());
+            yield break;
+        }
         FileStream fs = new FileStream(Application.persistentDataPath + "/" + "detailc.unity3d", FileMode.Create);
         FileStream fs2 = new FileStream(Application.persistentDataPath + "/" + "mainc.unity3d", FileMode.Create);
         fs.Write(www.downloadHandler.data, 0, (int)www.downloadedBytes);
         fs.Close();
         fs2.Write(www2.downloadHandler.data, 0, (int)www2.downloadedBytes);
         fs2.Close();
+        PlayerPrefs.SetInt("Detail_Version", version);
         Debug.Log("세이브 성공");
         www.Dispose();
         www2.Dispose();
@@ -1757,6 +1764,7 @@ public class UI_Profile_Manager : MonoBehaviour
         {
             UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/set_card?service=" + GameRootInfo.Service + "&uid=" + UIDManager.GetCUID() + "&card="+cardnum[i]+"&cnt=1");
             yield return www.SendWebRequest();
+            www.Dispose();
         }
         StartCoroutine(Check_Cards());
     }
@@ -1766,6 +1774,9 @@ public class UI_Profile_Manager : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/all_card?service=" + GameRootInfo.Service + "&uid=" + UIDManager.GetCUID());
         yield return www.SendWebRequest();
         string allcardtext = www.downloadHandler.text;
+        bool failed = www.isNetworkError || www.isHttpError;
+        www.Dispose();
+        if (failed) yield break;                                // a failed list is no new player: grant nothing
 
         if (allcardtext.Length < 13)
         {
@@ -2013,6 +2024,7 @@ public class UI_Profile_Manager : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/get_card?service=" + GameRootInfo.Service + "&uid=" + UIDManager.GetCUID() + "&card=" + card_num);
         yield return www.SendWebRequest();
         string get_card = www.downloadHandler.text;
+        www.Dispose();
         Parse_Card_CaseCount(get_card , card_num);
 
     }
@@ -2155,6 +2167,7 @@ public class UI_Profile_Manager : MonoBehaviour
     {
         UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/set_card?service=" + GameRootInfo.Service + "&uid=" + UIDManager.GetCUID() + "&card=" + num + "&cnt=1");
         yield return www.SendWebRequest();
+        www.Dispose();
 
     }
 
@@ -2243,6 +2256,7 @@ public class UI_Profile_Manager : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/get_user_coin?uid=" + UIDManager.GetCUID() + "&service=" + GameRootInfo.Service);
         yield return www.SendWebRequest();
         string check_coin = www.downloadHandler.text;
+        www.Dispose();
         Parse_Check_Coin(check_coin);
     }
 
@@ -2253,6 +2267,7 @@ public class UI_Profile_Manager : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get("http://game-server.example/_API/set_user_coin?uid=" + UIDManager.GetCUID() + "&service=" + GameRootInfo.Service + "&coin=" + price);
         yield return www.SendWebRequest();
         string ret_coin = www.downloadHandler.text;
+        www.Dispose();
         Parse_UpdateCoin(ret_coin, price);
 
     }

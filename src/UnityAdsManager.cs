@@ -36,7 +36,6 @@ public class UnityAdsManager : MonoBehaviour
             // *check2*
             if(PlayerPrefs.GetInt("DailyAdsChecker2", 0) == 0)  // 처음으로 받을 사람 
             {
-                PlayerPrefs.SetInt("DailyAdsChecker2", 1);        // 처음으로 받았다면 0에서 1로 변경. 다음 부터는 setActive False
                 DailyRewardButton.SetActive(true);                  // *보상 지급*
             }
             else
@@ -111,6 +110,14 @@ public class UnityAdsManager : MonoBehaviour
         yield return www.SendWebRequest();                  //네트워크가 끝날 때까지 기다려.        
         CloseDailyAdsPopup();
 
+        if (www.isNetworkError || www.isHttpError)          // no answer: the day is not stored, so the button stays for another try
+        {
+            AdsRewardPopupText.text = "Network error. Please try again.";
+            OpenAdsRewardPopup();
+            www.Dispose();
+            yield break;
+        }
+
         if (www.downloadHandler.text.StartsWith("OK"))                    //ok로 시작하면, 
         {
             DailyRewardButton.SetActive(false);
@@ -125,6 +132,7 @@ public class UnityAdsManager : MonoBehaviour
             AdsRewardPopupText.text = "Aready paid!";
             OpenAdsRewardPopup();
         }
+        www.Dispose();
 
         //받았다는 우편물 시간 넣기
         string today_checker = System.DateTime.Now.ToString("yyyy-MM-dd");   // 오늘 날짜

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ProfileTests : SceneTest
@@ -151,6 +152,31 @@ public class ProfileTests : SceneTest
         Press("Popup_Profile_Info_On 6");
         Assert.Equal("민지성 <겨울>", TextOf("text_info_name"));
         Assert.True(Shown("Button_Cstory"));
+    }
+
+    [Fact]
+    public void A_failed_card_list_grants_no_free_cards_again()
+    {
+        Scenes.Load("Profile");
+        server.Failing.Add("all_card");
+        SceneManager.LoadScene("Profile");
+        Assert.True(PlayerLoop.RunUntilIdle(1000));
+        Assert.Equal(1, CountOf(1));
+    }
+
+    [Fact]
+    public void A_failed_detail_download_keeps_the_old_details_and_is_tried_again()
+    {
+        Scenes.Load("Profile");
+        server.DetailVersion = 2;
+        server.Failing.Add("carddetail");
+        Scenes.Load("Profile");
+        Press("Popup_Profile_Group_On", "Popup_Profile_Info_On 0", "Click_Detail_Card_On");
+        Assert.Equal("gacha_1", SpriteOf("Popup_Gotcha_D_Card"));
+
+        server.Failing.Clear();
+        Scenes.Load("Profile");
+        Assert.Equal(2, PlayerPrefs.GetInt("Detail_Version"));
     }
 
     [Fact]

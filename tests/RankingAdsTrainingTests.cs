@@ -60,6 +60,8 @@ public class RankingAdsTrainingTests : SceneTest
     {
         Scenes.Load("Profile");
         Assert.True(Shown("DailyRewardButton"));
+        Scenes.Load("Profile");
+        Assert.True(Shown("DailyRewardButton"));
 
         Press("OpenDailyAdsPopup");
         Assert.True(Shown("PopupHolder"));
@@ -85,6 +87,21 @@ public class RankingAdsTrainingTests : SceneTest
         Scenes.Load("Profile");
         Assert.False(Shown("DailyRewardButton"));
         Assert.True(Shown("DailyRewardClear"));
+    }
+
+    [Fact]
+    public void A_failed_reward_request_keeps_the_button_for_another_try()
+    {
+        Scenes.Load("Profile");
+        server.Failing.Add("wtrainee_dailyads.php");
+        Press("ShowRewardedAd");
+        Assert.NotEqual("Aready paid!", TextOf("AdsRewardPopupText"));
+        Assert.True(Shown("DailyRewardButton"));
+
+        server.Failing.Clear();
+        Scenes.Load("Profile");
+        Press("ShowRewardedAd");
+        Assert.Equal("2coin has been successfully paid!", TextOf("AdsRewardPopupText"));
     }
 
     [Fact]

@@ -40,6 +40,8 @@ public class GameServer
     public DateTime EventEnd { get; set; } = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1).AddDays(-1);
     public int DetailVersion { get; set; } = 1;
     public string Url { get; private set; }
+    // Routes that answer 404, as when a file or a service of the game's servers is lost.
+    public HashSet<string> Failing { get; } = new HashSet<string>();
 
     public static void Main(string[] args)
     {
@@ -87,7 +89,7 @@ public class GameServer
             HttpListenerContext context;
             try { context = listener.GetContext(); }
             catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException) { return; }
-            string body = Answer(context.Request);
+            string body = Failing.Contains(context.Request.Url.Segments.Last()) ? null : Answer(context.Request);
             context.Response.StatusCode = body == null ? 404 : 200;
             context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(body ?? "not found"));
             context.Response.Close();

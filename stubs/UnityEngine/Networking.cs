@@ -26,21 +26,25 @@ namespace UnityEngine.Networking
 
         public DownloadHandler downloadHandler { get; private set; } = new DownloadHandler(new byte[0]);
         public ulong downloadedBytes => (ulong)downloadHandler.data.Length;
+        public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(HttpMethod.Get, uri);
         public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields) => new UnityWebRequest(HttpMethod.Post, uri, new FormUrlEncodedContent(formFields));
         public static UnityWebRequest GetAssetBundle(string uri, uint version) => Get(uri);
 
-        // A request that fails leaves the download empty and logs why.
+        // A request that fails leaves the download empty and logs why; an answer of 400 or more is an HTTP error.
         public AsyncOperation SendWebRequest()
         {
             try
             {
                 using HttpResponseMessage response = client.Send(request);
+                isHttpError = (int)response.StatusCode >= 400;
                 downloadHandler = new DownloadHandler(response.Content.ReadAsByteArrayAsync().Result);
             }
             catch (Exception e) when (e is HttpRequestException || e is AggregateException)
             {
+                isNetworkError = true;
                 Debug.LogError(request.RequestUri + ": " + e.Message);
             }
             return new AsyncOperation();
