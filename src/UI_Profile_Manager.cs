@@ -138,11 +138,11 @@ public class UI_Profile_Manager : MonoBehaviour
     private static int[] ych = { 5, 17, 23, 29, 35, 53, 61, 62 };
     private static int[] eeh = { 6, 18, 24, 30, 36, 54, 63, 64 };
 
-    private static int[] start_one = { 1, 2, 3, 4, 5, 6, 51, 52, 57, 60 };
-    private static int[] start_two = { 7, 8, 9, 49, 50, 56, 64 };
-    private static int[] start_three = { 13, 14, 15, 16, 17, 18, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 53, 54, 59, 62 };
-    private static int[] start_four = { 19, 20, 21, 22, 23, 24, 25, 37, 39, 40, 58, 63 };
-    private static int[] start_five = { 26, 44, 45, 46, 55, 61 };
+    private static int[] star_one = { 1, 2, 3, 4, 5, 6, 51, 52, 57, 60 };
+    private static int[] star_two = { 7, 8, 9, 49, 50, 56, 64 };
+    private static int[] star_three = { 13, 14, 15, 16, 17, 18, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 53, 54, 59, 62 };
+    private static int[] star_four = { 19, 20, 21, 22, 23, 24, 25, 37, 39, 40, 58, 63 };
+    private static int[] star_five = { 26, 44, 45, 46, 55, 61 };
     private static int[] i_check_story = { 26, 44, 45, 46, 55, 61 };
 
 
@@ -171,25 +171,25 @@ public class UI_Profile_Manager : MonoBehaviour
         temp_star_four.Clear();
         temp_star_five.Clear();
 
-        for (int i = 0; i < start_one.Length; i++)
+        for (int i = 0; i < star_one.Length; i++)
         {
-            temp_star_one.Add(start_one[i]);
+            temp_star_one.Add(star_one[i]);
         }
-        for (int i = 0; i < start_two.Length; i++)
+        for (int i = 0; i < star_two.Length; i++)
         {
-            temp_star_two.Add(start_two[i]);
+            temp_star_two.Add(star_two[i]);
         }
-        for (int i = 0; i < start_three.Length; i++)
+        for (int i = 0; i < star_three.Length; i++)
         {
-            temp_star_three.Add(start_three[i]);
+            temp_star_three.Add(star_three[i]);
         }
-        for (int i = 0; i < start_four.Length; i++)
+        for (int i = 0; i < star_four.Length; i++)
         {
-            temp_star_four.Add(start_four[i]);
+            temp_star_four.Add(star_four[i]);
         }
-        for (int i = 0; i < start_five.Length; i++)
+        for (int i = 0; i < star_five.Length; i++)
         {
-            temp_star_five.Add(start_five[i]);
+            temp_star_five.Add(star_five[i]);
         }
     }
 
@@ -350,11 +350,11 @@ public class UI_Profile_Manager : MonoBehaviour
             case "전체★":
                 for (int i = 0; i < card_case2.Length; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (card_case2[i] == start_one[j])
+                        if (card_case2[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -369,11 +369,11 @@ public class UI_Profile_Manager : MonoBehaviour
             case "전체★★":
                 for (int i = 0; i < card_case2.Length; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (card_case2[i] == start_two[j])
+                        if (card_case2[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -388,11 +388,11 @@ public class UI_Profile_Manager : MonoBehaviour
             case "전체★★★":
                 for (int i = 0; i < card_case2.Length; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (card_case2[i] == start_three[j])
+                        if (card_case2[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -407,11 +407,11 @@ public class UI_Profile_Manager : MonoBehaviour
             case "전체★★★★":
                 for (int i = 0; i < card_case2.Length; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (card_case2[i] == start_four[j])
+                        if (card_case2[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -426,11 +426,11 @@ public class UI_Profile_Manager : MonoBehaviour
             case "전체★★★★★":
                 for (int i = 0; i < card_case2.Length; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (card_case2[i] == start_five[j])
+                        if (card_case2[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -456,11 +456,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -485,11 +485,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -514,11 +514,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -543,11 +543,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -572,11 +572,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -601,11 +601,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -630,11 +630,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -659,11 +659,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -688,11 +688,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -717,11 +717,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -746,11 +746,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -775,11 +775,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -804,11 +804,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -833,11 +833,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -862,11 +862,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -891,11 +891,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -920,11 +920,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -949,11 +949,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -978,11 +978,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -1007,11 +1007,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -1037,11 +1037,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -1066,11 +1066,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -1095,11 +1095,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -1124,11 +1124,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -1153,11 +1153,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
@@ -1182,11 +1182,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_one.Length; j++)
+                    for (int j = 0; j < star_one.Length; j++)
                     {
-                        if (temp_int[i] == start_one[j])
+                        if (temp_int[i] == star_one[j])
                         {
-                            temp_card_int.Add(start_one[j]);
+                            temp_card_int.Add(star_one[j]);
                         }
                     }
                 }
@@ -1211,11 +1211,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_two.Length; j++)
+                    for (int j = 0; j < star_two.Length; j++)
                     {
-                        if (temp_int[i] == start_two[j])
+                        if (temp_int[i] == star_two[j])
                         {
-                            temp_card_int.Add(start_two[j]);
+                            temp_card_int.Add(star_two[j]);
                         }
                     }
                 }
@@ -1240,11 +1240,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_three.Length; j++)
+                    for (int j = 0; j < star_three.Length; j++)
                     {
-                        if (temp_int[i] == start_three[j])
+                        if (temp_int[i] == star_three[j])
                         {
-                            temp_card_int.Add(start_three[j]);
+                            temp_card_int.Add(star_three[j]);
                         }
                     }
                 }
@@ -1269,11 +1269,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_four.Length; j++)
+                    for (int j = 0; j < star_four.Length; j++)
                     {
-                        if (temp_int[i] == start_four[j])
+                        if (temp_int[i] == star_four[j])
                         {
-                            temp_card_int.Add(start_four[j]);
+                            temp_card_int.Add(star_four[j]);
                         }
                     }
                 }
@@ -1298,11 +1298,11 @@ public class UI_Profile_Manager : MonoBehaviour
                 }
                 for (int i = 0; i < temp_int.Count; i++)
                 {
-                    for (int j = 0; j < start_five.Length; j++)
+                    for (int j = 0; j < star_five.Length; j++)
                     {
-                        if (temp_int[i] == start_five[j])
+                        if (temp_int[i] == star_five[j])
                         {
-                            temp_card_int.Add(start_five[j]);
+                            temp_card_int.Add(star_five[j]);
                         }
                     }
                 }
