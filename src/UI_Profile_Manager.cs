@@ -100,10 +100,10 @@ public class UI_Profile_Manager : MonoBehaviour
     private int char_num;
     private int int_checkpick;
 
-    private static string url1 = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardmain";
-    private static string url2 = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardtag";
-    private static string url4 = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardproceed";
-    private static string url5 = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/carddetail";
+    private static string url_cardmain = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardmain";
+    private static string url_cardtag = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardtag";
+    private static string url_cardproceed = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/cardproceed";
+    private static string url_carddetail = "https://s3.ap-northeast-2.amazonaws.com/mibelix/secretlovegame/assetbundles/test/carddetail";
 
     private int check_illu;
     private int card_case_count = 0;
@@ -1391,10 +1391,10 @@ public class UI_Profile_Manager : MonoBehaviour
         {
             yield return null;
         }
-        UnityWebRequest www2 = UnityWebRequest.GetAssetBundle(url2, 0);
-        yield return www2.SendWebRequest();
+        UnityWebRequest www = UnityWebRequest.GetAssetBundle(url_cardtag, 0);
+        yield return www.SendWebRequest();
 
-        AssetBundle bundles = DownloadHandlerAssetBundle.GetContent(www2);
+        AssetBundle bundles = DownloadHandlerAssetBundle.GetContent(www);
         for (int i = 0; i < cardnum.Length; i++)
         {
             AssetBundleRequest bundle_image = bundles.LoadAssetAsync<Sprite>("TAG_" + cardnum[i]);
@@ -1405,7 +1405,7 @@ public class UI_Profile_Manager : MonoBehaviour
         }
         yield return new WaitForSeconds(0.1f);
         bundles.Unload(false);
-        www2.Dispose();
+        www.Dispose();
 
         for (int i = 0; i < all_cards_count; i++) {
             temp_card_int.Add(card_case2[i]);
@@ -1422,40 +1422,40 @@ public class UI_Profile_Manager : MonoBehaviour
             yield return null;
         }
 
-        UnityWebRequest www1 = UnityWebRequest.GetAssetBundle(url1, 0);
+        UnityWebRequest www_main = UnityWebRequest.GetAssetBundle(url_cardmain, 0);
 
-        UnityWebRequest www4 = UnityWebRequest.GetAssetBundle(url4, 0);
+        UnityWebRequest www_proceed = UnityWebRequest.GetAssetBundle(url_cardproceed, 0);
 
-        yield return www1.SendWebRequest();
+        yield return www_main.SendWebRequest();
 
-        yield return www4.SendWebRequest();
+        yield return www_proceed.SendWebRequest();
 
 
-        AssetBundle bundles1 = DownloadHandlerAssetBundle.GetContent(www1);
-        AssetBundle bundles4 = DownloadHandlerAssetBundle.GetContent(www4);
+        AssetBundle bundles_main = DownloadHandlerAssetBundle.GetContent(www_main);
+        AssetBundle bundles_proceed = DownloadHandlerAssetBundle.GetContent(www_proceed);
 
         PlayerPrefs.SetInt("Loading_check", 1);
 
         for (int i = 0; i < temp.Count; i++)
         {
-            AssetBundleRequest bundle_image1 = bundles1.LoadAssetAsync<Sprite>("standing_" + temp[i]);
-            yield return bundle_image1;
-            card_proceed_char.Add(i, bundle_image1.asset as Sprite);
+            AssetBundleRequest bundle_image_main = bundles_main.LoadAssetAsync<Sprite>("standing_" + temp[i]);
+            yield return bundle_image_main;
+            card_proceed_char.Add(i, bundle_image_main.asset as Sprite);
         }
 
         for (int i = 0; i < temp.Count; i++)
         {
-            AssetBundleRequest bundle_image4 = bundles4.LoadAssetAsync<Sprite>("gatcha_" + temp[i]);
-            yield return bundle_image4;
-            card_proceed.Add(i, bundle_image4.asset as Sprite);
+            AssetBundleRequest bundle_image_proceed = bundles_proceed.LoadAssetAsync<Sprite>("gatcha_" + temp[i]);
+            yield return bundle_image_proceed;
+            card_proceed.Add(i, bundle_image_proceed.asset as Sprite);
         }
 
         yield return new WaitForSeconds(0.3f);
 
-        bundles1.Unload(false);
-        bundles4.Unload(false);
-        www1.Dispose();
-        www4.Dispose();
+        bundles_main.Unload(false);
+        bundles_proceed.Unload(false);
+        www_main.Dispose();
+        www_proceed.Dispose();
 
         GameObject.Find("SoundManager_Gotche").GetComponent<SoundManager_Gotcha>().BGM_Off();
         PlayerPrefs.SetInt("Loading_check", 4);
@@ -1471,10 +1471,10 @@ public class UI_Profile_Manager : MonoBehaviour
         {
             yield return null;
         }
-        UnityWebRequest www2 = UnityWebRequest.GetAssetBundle(url2, 0);
-        yield return www2.SendWebRequest();
+        UnityWebRequest www = UnityWebRequest.GetAssetBundle(url_cardtag, 0);
+        yield return www.SendWebRequest();
 
-        AssetBundle bundles = DownloadHandlerAssetBundle.GetContent(www2);
+        AssetBundle bundles = DownloadHandlerAssetBundle.GetContent(www);
         for (int i = 0; i < temp.Count; i++)
         {
             AssetBundleRequest bundle_image = bundles.LoadAssetAsync<Sprite>("TAG_" + temp[i]);
@@ -1483,7 +1483,7 @@ public class UI_Profile_Manager : MonoBehaviour
         }
         yield return new WaitForSeconds(0.3f);
         bundles.Unload(false);
-        www2.Dispose();
+        www.Dispose();
     }
     IEnumerator Check_DetailC() {
         string url = "http://game-server.example/secretlove/info/assets_trainee_version.txt";
@@ -1507,23 +1507,23 @@ public class UI_Profile_Manager : MonoBehaviour
 
     IEnumerator Load_DetailC()
     {
-        AssetBundle myLoadedAssetBundle2 = AssetBundle.LoadFromFile(Path.Combine(Application.persistentDataPath + "/", "mainc.unity3d"));
-        AssetBundle myLoadedAssetBundle = AssetBundle.LoadFromFile(Path.Combine(Application.persistentDataPath + "/", "detailc.unity3d"));
+        AssetBundle main_bundle = AssetBundle.LoadFromFile(Path.Combine(Application.persistentDataPath + "/", "mainc.unity3d"));
+        AssetBundle detail_bundle = AssetBundle.LoadFromFile(Path.Combine(Application.persistentDataPath + "/", "detailc.unity3d"));
         for (int i=0;i< card_case2.Length; i++)
         {
-            AssetBundleRequest bundle_image = myLoadedAssetBundle.LoadAssetAsync<Sprite>("gacha_" + card_case2[i]);
+            AssetBundleRequest bundle_image = detail_bundle.LoadAssetAsync<Sprite>("gacha_" + card_case2[i]);
             yield return bundle_image;
             card_detail.Add(card_case2[i], bundle_image.asset as Sprite);
         }
 
         for (int i = 0; i < card_case2.Length; i++)
         {
-            AssetBundleRequest bundle_image2 = myLoadedAssetBundle2.LoadAssetAsync<Sprite>("standing_" + card_case2[i]);
+            AssetBundleRequest bundle_image2 = main_bundle.LoadAssetAsync<Sprite>("standing_" + card_case2[i]);
             yield return bundle_image2;
             card_main2.Add(card_case2[i], bundle_image2.asset as Sprite);
         }
-        myLoadedAssetBundle2.Unload(false);
-        myLoadedAssetBundle.Unload(false);
+        main_bundle.Unload(false);
+        detail_bundle.Unload(false);
         Image_Loading.SetActive(false);
         Open_UI_Event();
     }
@@ -1556,8 +1556,8 @@ public class UI_Profile_Manager : MonoBehaviour
         {
                 yield return null;
         }
-        UnityWebRequest www = UnityWebRequest.Get(url5);
-        UnityWebRequest www2 = UnityWebRequest.Get(url1);
+        UnityWebRequest www = UnityWebRequest.Get(url_carddetail);
+        UnityWebRequest www2 = UnityWebRequest.Get(url_cardmain);
         yield return www.SendWebRequest();
         yield return www2.SendWebRequest();
         if (www.isNetworkError || www.isHttpError || www2.isNetworkError || www2.isHttpError)  // keep the saved files and version; the next start tries again
