@@ -122,29 +122,29 @@ public class Ranking_Manager : MonoBehaviour
         JsonData rankerlist = JsonMapper.ToObject(rankdata);
 
         
-        int temp_listco = int.Parse(rankerlist[1][0].ToString());
+        int ranker_count = int.Parse(rankerlist[1][0].ToString());
 
-        if(temp_listco == 0)
+        if(ranker_count == 0)
         {
             for(int a=0; a<Ranking_Ranker_List.Length;a++)
             {
                 Ranking_Ranker_List[a].SetActive(false); 
             }
         }
-        else if(temp_listco>0 && temp_listco<11)
+        else if(ranker_count>0 && ranker_count<11)
         {
-            for (int b =0; b<temp_listco; b++)
+            for (int b =0; b<ranker_count; b++)
             {
                 Ranking_Ranker_List[b].SetActive(true);
             }
 
-            for(int c = 1; c<= temp_listco; c++)
+            for(int c = 1; c<= ranker_count; c++)
             {
                 list_ranker_point.Add(rankerlist[1][c]["score"].ToString());
                 list_ranker_name.Add(rankerlist[1][c]["name"].ToString());
             }
 
-            Update_Ranking_List(temp_listco);
+            Update_Ranking_List(ranker_count);
 
         }
         else

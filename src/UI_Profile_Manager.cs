@@ -1491,12 +1491,12 @@ public class UI_Profile_Manager : MonoBehaviour
         yield return request.SendWebRequest();
         string[] ret_str1 = request.downloadHandler.text.Replace("\n", string.Empty).Split('/');
 
-        int temp_i = int.Parse(ret_str1[7]);
-        int temp_ver = PlayerPrefs.GetInt("Detail_Version");
+        int server_version = int.Parse(ret_str1[7]);
+        int saved_version = PlayerPrefs.GetInt("Detail_Version");
         request.Dispose();
-        if ( temp_ver == 0 || temp_i > temp_ver)
+        if ( saved_version == 0 || server_version > saved_version)
         {
-            StartCoroutine(Save_DetailC(temp_i));
+            StartCoroutine(Save_DetailC(server_version));
         }
         else
         {
@@ -1794,11 +1794,11 @@ public class UI_Profile_Manager : MonoBehaviour
     //{"status":0,"cards":["1","7","13","19"],"count":4,"check":"OK"}
     private void Parse_Cards_Count( string parsestr)
     {
-        List<string> str_arryay = new List<string>();
+        List<string> str_array = new List<string>();
         for (int i = 0; i < parsestr.Length; i++)
         {
-            str_arryay.Add(parsestr[i].ToString());
-            if (str_arryay[i] == "a")
+            str_array.Add(parsestr[i].ToString());
+            if (str_array[i] == "a")
             {
                 parse_int = i - 3;
             }
