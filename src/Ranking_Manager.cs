@@ -191,7 +191,6 @@ public class Ranking_Manager : MonoBehaviour
            
         yield return www.SendWebRequest();
 
-        string rankdata = www.downloadHandler.text;
         www.Dispose();
 
         Update_Data();

@@ -195,23 +195,20 @@ public class UI_Profile_Manager : MonoBehaviour
 
     public void Click_Category_Char() {
         int id_num = Categoty_Char.GetComponent<Dropdown>().value;
-        string id_case = Categoty_Char.GetComponent<Dropdown>().options[id_num].text;
-        str_category_char = id_case;
+        str_category_char = Categoty_Char.GetComponent<Dropdown>().options[id_num].text;
         Switch_Inventory_Category(str_category_char + str_category_star);
     }
 
     public void Click_Category_Star()
     {
         int id_num = Categoty_Star.GetComponent<Dropdown>().value;
-        string id_case = Categoty_Star.GetComponent<Dropdown>().options[id_num].text;
-        str_category_star = id_case;
+        str_category_star = Categoty_Star.GetComponent<Dropdown>().options[id_num].text;
         Switch_Inventory_Category(str_category_char + str_category_star);
     }
 
     public void Switch_Inventory_Category(string category) {
         temp_card_int.Clear();
         List<int> temp_int = new List<int>();
-        temp_int.Clear();
 
         for (int a = 0; a < all_cards_count; a++) {
             profile_group[a].SetActive(false);
@@ -1970,8 +1967,7 @@ public class UI_Profile_Manager : MonoBehaviour
         int start = getcard.IndexOf("[");
         int end = getcard.IndexOf("]");
         string ret = getcard.Substring(start + 2, end - start - 3);
-        int retn = int.Parse(ret);
-        card_case_count = retn;
+        card_case_count = int.Parse(ret);
         Card_Level_Case(card_case_count , cardnum);
     }
     private void Card_Level_Case(int count , int cardnum)
@@ -2117,9 +2113,7 @@ public class UI_Profile_Manager : MonoBehaviour
     }
     public void Random_Card(int[] dex, int count)
     {
-        int case_num = dex.Length;
-        int this_num = Random.Range(0, case_num);
-        int last_card = dex[this_num];
+        int last_card = dex[Random.Range(0, dex.Length)];
         result_num.Add(last_card);
         StartCoroutine(Set_MyCard(last_card));
         result_check_count++;
