@@ -11,7 +11,7 @@ public class Training_Loading : MonoBehaviour {
     public void Awake()
     {
         tuto_counting = 0;
-        int id = Random.Range(0, 4);
+        int id = Random.Range(0, text_tip.Length);
         Text_Tip.GetComponentInChildren<Text>().text = text_tip[id];
         Text_Tip.SetActive(true);
     }
